@@ -66,8 +66,7 @@ public class charControler : MonoBehaviour
     /// </summary>
     private void FixedUpdate()
     {
-        // && binds tighter than ||, so jumpable only gates the Space key, not touches.
-        if (Input.touchCount > 0 || Input.GetKey(KeyCode.Space) && jumpable)
+        if ((Input.touchCount > 0 || Input.GetKey(KeyCode.Space)) && jumpable)
         {
             if (rb.GetComponent<onChar>().isGrounded()) //If is grounded -> do normal jump
             {

@@ -80,11 +80,9 @@ public class freeze : MonoBehaviour
         float timePassed = 0;
         while (timePassed < abilityLasts && time > 0)
         {
-            // Each step waits one thousandth of the duration, so it takes 1000 steps, but each
-            // wait is at least one frame, so the real duration depends on the frame rate.
-            yield return new WaitForSeconds(abilityLasts/1000);
-            timePassed += abilityLasts/1000;
-            time -= abilityLasts/1000;        
+            yield return null;
+            timePassed += Time.deltaTime;
+            time = abilityLasts - timePassed;
         }
         if (time <= 0)
         {

@@ -61,9 +61,7 @@ public class imgAnimator : MonoBehaviour
         Debug.Log(frameToPlay);
         imgHandling.sprite = sprtToIMG;
         frameToPlay++;
-        // The check looks one ahead, so the last sprite in the list is never shown. With 5
-        // sprites, frames 0 to 3 play.
-        if (frameToPlay + 1 >= imgs.Count)
+        if (frameToPlay >= imgs.Count)
         {
             StartCoroutine(waitForlastFrame());
         }

@@ -22,15 +22,14 @@ public class translateFromToFromReverse : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // At the top it keeps going up, so the motion leaves the range upward and does not
-        // oscillate between the two bounds.
-        if (this.gameObject.transform.position.y >= FirstPostionY)
+        // Only above the start does it turn down, so the first move from the start is upward.
+        if (this.gameObject.transform.position.y > FirstPostionY)
         {
-            up = true;
+            up = false;
         }
         if (this.gameObject.transform.position.y <= SecondPostionY)
         {
-            up = false;
+            up = true;
         }
         if (up)
         {
