@@ -50,9 +50,9 @@ public class HypnoCoin : MonoBehaviour
     private void Update()
     {
         HypnoScore = PlayerPrefs.GetInt("hypno");
-        // While the parent preset sits past x = 14, the coin re-arms. Once it moves left, it rolls
-        // once.
-        if (this.gameObject.transform.parent.gameObject.transform.position.x > 14 && HypnoScore < 20)
+        // While the parent preset sits past x = 14, the coin re-arms after 10 games. Once it moves
+        // left, it rolls once.
+        if (this.gameObject.transform.parent.gameObject.transform.position.x > 14 && HypnoScore < 20 && PlayerPrefs.GetInt("played") >= 10)
         {   //Because inside of screen area (xcoord will never be above 19)
             spawnable = true;
         }

@@ -27,8 +27,8 @@ public class MystoCoin : MonoBehaviour
         setCollactability(false, true);
         spawnable = true;
 
-        // If this blocks spawning, Update can still re-arm the coin while the preset is past x =
-        // 14 and the count is under 100.
+        // Update re-arms the coin only while the preset is past x = 14, the count is under 100 and
+        // 5 games have been played.
         if (mystoScore >= 100 || playTimes < 5)
         {
             spawnable = false;
@@ -53,7 +53,7 @@ public class MystoCoin : MonoBehaviour
         mystoScore = PlayerPrefs.GetInt("mysto");
         // Spawnable is set true on every frame past x = 14, so the roll below happens once per
         // pass of the preset.
-        if (this.gameObject.transform.parent.gameObject.transform.position.x > 14 && mystoScore < 100)
+        if (this.gameObject.transform.parent.gameObject.transform.position.x > 14 && mystoScore < 100 && PlayerPrefs.GetInt("played") >= 5)
         {   //Because inside of screen area (xcoord will never be above 19)
             spawnable = true;
         }

@@ -83,9 +83,9 @@ public class charControler : MonoBehaviour
             }
             else if (highJumpCard >= 1 && !doubleJumped && waitedForDJ && touchingStopped && doubleJumpingEnabled == 0) //If has highJumpCard -> do double jump (nur wenn sich der Spieler auch dafür investiert hat)
             {
-                // Example: jumpHeight 10 and card 5 give 5 / (10 * 0.25) = 2 upward. A larger
-                // jumpHeight makes this jump weaker.
-                rb.velocity = Vector2.up * highJumpCard / (jumpHeight * 0.25f);
+                // Example: jumpHeight 10 and card 5 give 5 * (10 * 0.25) = 12.5 upward. A larger
+                // jumpHeight makes this jump stronger.
+                rb.velocity = Vector2.up * highJumpCard * (jumpHeight * 0.25f);
                 doubleJumped = true;
                 touchingStopped = false;
             }

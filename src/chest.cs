@@ -94,18 +94,18 @@ public class chest : MonoBehaviour
         closedChest.SetActive(false);
         openChest.SetActive(true);
         int upperIndex = 12 + 4 + 3; // JumpB., Multiplier, Freeze
-        // The integer Random.Range excludes 19, so rnd is 1 to 18: jump boost 11 of 18, multiplier
-        // 5, freeze 2.
-        int rnd = Random.Range(1, upperIndex);
+        // The integer Random.Range excludes 19, so rnd is 0 to 18: jump boost 12 of 19, multiplier
+        // 4, freeze 3.
+        int rnd = Random.Range(0, upperIndex);
         if (rnd < 12)
         {
             cardJumpBoost.SetActive(true);
             PlayerPrefs.SetInt("jumpBoost", PlayerPrefs.GetInt("jumpBoost") + 1);
-        }else if (rnd > 11 && rnd < 17)
+        }else if (rnd > 11 && rnd < 16)
         {
             cardMultiplier.SetActive(true);
             PlayerPrefs.SetInt("multiplier", PlayerPrefs.GetInt("multiplier") + 1);
-        } else if (rnd > 16)
+        } else if (rnd > 15)
         {
             cardFreeze.SetActive(true);
             PlayerPrefs.SetInt("freeze", PlayerPrefs.GetInt("freeze") + 1);

@@ -48,7 +48,7 @@ public class RunTests : Game
         Run("frames 1 touch");
         Assert.Equal(32f - 9.81f * 10 / 60, Rise, 3);
         Run("frames 4 space", "frames 1", "frames 1 space");
-        Assert.Equal(1f / 8 - 9.81f * 10 / 60, Rise, 3);
+        Assert.Equal(8f - 9.81f * 10 / 60, Rise, 3);
     }
 
     [Theory]
@@ -180,6 +180,7 @@ public class RunTests : Game
     }
 
     [Theory]
+    [InlineData(4, 0, 9, false, false)]
     [InlineData(19, 0, 149, false, false)]
     [InlineData(20, 0, 150, true, true)]
     [InlineData(200, 1, 200, false, false)]
@@ -187,9 +188,13 @@ public class RunTests : Game
     {
         Load(1, ("played", played), ("matt", unlocked), ("ricky", unlocked));
         Assert.Equal(matt, Get<MattCoin>("MattCoinCyan").spawnable);
+        Run("frames 1");
+        Assert.Equal(played >= 5, Get<MystoCoin>("MystoCoin").spawnable);
         PlayerPrefs.SetInt("played", playedForRicky);
         Load(1);
         Assert.Equal(ricky, Find("RickyCoin").activeSelf);
+        Run("frames 1");
+        Assert.Equal(playedForRicky >= 10, Get<HypnoCoin>("HypnoCoin").spawnable);
     }
 
     [Fact]
