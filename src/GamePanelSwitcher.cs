@@ -50,7 +50,7 @@ public class GamePanelSwitcher : MonoBehaviour
         score.text = Gen.score.ToString();
         // Zero or a negative bonus shows nothing rather than "+0".
         if (bonusScoreInt > 0) {
-            bonusScore.text = ("+" + bonusScoreInt.ToString()).ToString();
+            bonusScore.text = "+" + bonusScoreInt.ToString();
         }else {
             bonusScore.text = "";
         }

@@ -324,8 +324,8 @@ public class LobbyPanelSwitcher : MonoBehaviour
         HypnoCoins.text = hypno.ToString() + "/20";
         MystoCoins.text = mysto.ToString() + "/100";
 
-        if (ricky == 1) {charRickyImg.SetActive(true);;}
-        if (matt == 1) {charMattImg.SetActive(true);;}
+        if (ricky == 1) {charRickyImg.SetActive(true);}
+        if (matt == 1) {charMattImg.SetActive(true);}
 
         if (hypno >= 20) { charHypnoImg.SetActive(true); HypnoCoins.text = "Hypno"; }
         if (mysto >= 100) { charMystoImg.SetActive(true); MystoCoins.text = "Mysto"; }

@@ -40,8 +40,6 @@ public class charControler : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        //Rotation
-        int charOfChar = PlayerPrefs.GetInt("char");
         // Stored jump-boost level. The double jump needs at least 1, and the value also scales the
         // double-jump velocity.
         highJumpCard = PlayerPrefs.GetInt("jumpBoost");

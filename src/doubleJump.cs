@@ -12,7 +12,6 @@ public class doubleJump : MonoBehaviour
     /// </summary>
     public void changeDoubleJump(bool newValue)
     {
-        int DJisON =  PlayerPrefs.GetInt("doubleJumping",0); // 0 - Wenn ich will, False - Wenn ich nicht will 1
         if (newValue) //If the newValue 1 -> you want to active Double Jumping
         {
             PlayerPrefs.SetInt("doubleJumping", 0);

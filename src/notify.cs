@@ -30,7 +30,7 @@ public class notify : MonoBehaviour
 
         // A new reminder is queued one minute ahead on every Start. Earlier ones are not
         // cancelled.
-        var id = AndroidNotificationCenter.SendNotification(
+        AndroidNotificationCenter.SendNotification(
             notification, "channel_id");
     }
 }
