@@ -83,9 +83,9 @@ public class generator : MonoBehaviour
             // Integer Range excludes its max, so the chance is 1 in (|50 - score| - 1). At score
             // 49 or 51 the max equals the min and Unity returns 1, so the coin spawns whenever
             // spawnable.
-            int tstParms = UnityEngine.Random.Range(1, Mathf.Abs(50 - score));
-            Debug.Log("%: "+ tstParms.ToString());
-            if (tstParms == 1 && mattCoinData.spawnable)
+            int mattCoinRoll = UnityEngine.Random.Range(1, Mathf.Abs(50 - score));
+            Debug.Log("%: "+ mattCoinRoll.ToString());
+            if (mattCoinRoll == 1 && mattCoinData.spawnable)
             {
                 mattCoinData.setCollactability(true, false);
             }
